@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Specialized;
+using System.ComponentModel;
+
+namespace JRunner.Activity
+{
+    /// <summary>
+    /// Activity implementation of GetTreeNode.
+    /// </summary>
+    [Description("Get the node data from a tree.")]
+    public class GetTreeNode : ActivityBase
+    {
+        /// <summary>
+        /// Same layout as SelectTab, plus treeXpath to choose the node inside the tree component.
+        /// </summary>
+        private GetTreeNodeParameterBag customParameterBag;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GetTreeNode" /> class.
+        /// </summary>
+        public GetTreeNode() : base()
+        {
+            this.customParameterBag = new GetTreeNodeParameterBag(this.Parameters);
+        }
+
+        /// <summary>
+        /// Gets the input parameters of this activity.
+        /// </summary>
+        [Description("Gets the input parameters of this activity.")]
+        public GetTreeNodeParameterBag ActivityParameters
+        {
+            get { return this.customParameterBag; }
+        }
+
+        /// <summary>
+        /// Verifies the validity of a set of parameters.
+        /// </summary>
+        /// <param name="messages">The collection of messages to fill if any errors are found.</param>
+        /// <returns>Whether the activity parameters are valid.</returns>
+        public override bool CheckParameters(StringCollection messages)
+        {
+            // Whether the activity parameters are valid.
+            bool success = base.CheckParameters(messages);
+
+            // processId
+            if (ActivityParameters.ProcessID.Value == 0)
+            {
+                // All missing required parameters are reported in one call.
+                messages.Add(string.Format("Missing or invalid parameter: {0}", "processId"));
+                success = false;
+            }
+
+            // windowClass
+            if (string.IsNullOrEmpty(ActivityParameters.WindowClass.Value))
+            {
+                messages.Add(string.Format("Missing or invalid parameter: {0}", "windowClass"));
+                success = false;
+            }
+
+            // componentXpath
+            if (string.IsNullOrEmpty(ActivityParameters.ComponentXpath.Value))
+            {
+                messages.Add(string.Format("Missing or invalid parameter: {0}", "componentXpath"));
+                success = false;
+            }
+
+            // treeXpath is not checked here, so an empty tree path passes validation.
+            return success;
+        }
+
+        /// <summary>
+        /// The collection of input parameters this activity uses.
+        /// </summary>
+        [Description("The collection of input parameters this activity uses.")]
+        public class GetTreeNodeParameterBag
+        {
+            private ActivityParameter<String> name;
+            private ActivityParameter<int> processId;
+            private ActivityParameter<String> windowTitle;
+            private ActivityParameter<String> windowClass;
+            private ActivityParameter<String> componentXpath;
+            private ActivityParameter<int> timeout;
+            private ActivityParameter<string> treeXpath;
+
+            /// <summary>
+            /// Building this bag writes the default of every parameter into the shared bag.
+            /// </summary>
+            internal GetTreeNodeParameterBag(JRunner.Tool.PropertyBag parameterBag)
+            {
+                this.name = new ActivityParameter<String>(parameterBag, "name", "GetTreeNode");
+                this.processId = new ActivityParameter<int>(parameterBag, "processId", 0);
+                this.windowTitle = new ActivityParameter<String>(parameterBag, "windowTitle", string.Empty);
+                this.windowClass = new ActivityParameter<String>(parameterBag, "windowClass", string.Empty);
+                this.componentXpath = new ActivityParameter<String>(parameterBag, "componentXpath", string.Empty);
+                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+                // Empty treeXpath is the default and is not rejected by CheckParameters.
+                this.treeXpath = new ActivityParameter<String>(parameterBag, "treeXpath", string.Empty);
+            }
+
+            /// <summary>
+            /// Target application process id.
+            /// </summary>
+            [Description("Target application process id.")]
+            public ActivityParameter<int> ProcessID
+            {
+                get { return this.processId; }
+            }
+
+            /// <summary>
+            /// Target application window title.
+            /// </summary>
+            [Description("Target application window title.")]
+            public ActivityParameter<string> WindowTitle
+            {
+                get { return this.windowTitle; }
+            }
+
+            /// <summary>
+            /// Target application window class name.
+            /// </summary>
+            [Description("Target application window class name.")]
+            public ActivityParameter<string> WindowClass
+            {
+                get { return this.windowClass; }
+            }
+
+            /// <summary>
+            /// Target application component xpath.
+            /// </summary>
+            [Description("Target application component xpath.")]
+            public ActivityParameter<string> ComponentXpath
+            {
+                get { return this.componentXpath; }
+            }
+
+            /// <summary>
+            /// Timeout of retrieving activity return value.
+            /// </summary>
+            [Description("Timeout of retrieving activity return value.")]
+            public ActivityParameter<int> Timeout
+            {
+                get { return this.timeout; }
+            }
+
+            /// <summary>
+            /// Target application Tree xpath parameter.
+            /// </summary>
+            [Description("Target application Tree xpath parameter.")]
+            public ActivityParameter<string> TreeXpath
+            {
+                get { return this.treeXpath; }
+            }
+        }
+
+        /// <summary>
+        /// Define output keys of this activity.
+        /// </summary>
+        public static class OutputKeys
+        {
+            /// <summary>
+            /// Flag of whether the input target is got successfully.
+            /// </summary>
+            public const String Success = "success";
+
+            /// <summary>
+            /// Tree Node text.
+            /// </summary>
+            public const String Text = "text";
+        }
+
+        /// <summary>
+        /// Define parameter names of this activity.
+        /// </summary>
+        public static class ParameterNames
+        {
+            /// <summary>
+            /// Target application process id.
+            /// </summary>
+            public const String ProcessID = "processId";
+
+            /// <summary>
+            /// Target application window title.
+            /// </summary>
+            public const String WindowTitle = "windowTitle";
+
+            /// <summary>
+            /// Target application window class name.
+            /// </summary>
+            public const String WindowClass = "windowClass";
+
+            /// <summary>
+            /// Target application component xpath.
+            /// </summary>
+            public const String ComponentXpath = "componentXpath";
+
+            /// <summary>
+            /// Timeout of retrieving activity return value.
+            /// </summary>
+            public const String Timeout = "timeout";
+
+            /// <summary>
+            /// Target application Tree xpath parameter.
+            /// </summary>
+            public const String TreeXpath = "treeXpath";
+        }
+    }
+}

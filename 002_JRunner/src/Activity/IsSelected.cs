@@ -1,0 +1,217 @@
+using System;
+using JRunner.Tool;
+using System.Collections.Specialized;
+using System.ComponentModel;
+
+namespace JRunner.Activity
+{
+    /// <summary>
+    /// Activity IsSelected
+    /// </summary>
+    [Description("Judge a component is selected or not.")]
+    public class IsSelected : ActivityBase
+    {
+        #region structruting
+
+        /// <summary>
+        /// Construct the IsSelected instance.
+        /// </summary>
+        public IsSelected()
+        {
+            // Builds the typed wrapper around the base bag so typed property access and the
+            // serialized data share one store.
+            this.customParameterBag = new IsSelectedParameterBag(this.Parameters);
+        }
+        #endregion
+
+        #region output keys
+        /// <summary>
+        /// Contains the custom keys for the output bag members.
+        /// </summary>
+        public static class OutputKeys
+        {
+            /// <summary>
+            /// Verify result
+            /// Type: bool
+            /// </summary>
+            public const string Success = "success";
+
+            /// <summary>
+            /// Target component is selected or not
+            /// Type: bool
+            /// </summary>
+            public const string IsSelected = "isSelected";
+        }
+        #endregion
+
+
+        #region parameters
+        /// <summary>
+        /// The collection of input parameters this activity uses.
+        /// </summary>
+        [Description("The collection of input parameters this activity uses.")]
+        public class IsSelectedParameterBag
+        {
+            internal IsSelectedParameterBag(PropertyBag parameterBag)
+            {
+                // The default name matches the class name, so the native side can tell which
+                // activity it is running.
+                this.name = new ActivityParameter<string>(parameterBag, CommonParameterNames.Name, "IsSelected");
+                // Zero is the default and is rejected in CheckParameters, so a process id must be
+                // supplied.
+                this.processId = new ActivityParameter<int>(parameterBag, ParameterNames.ProcessID, 0);
+                this.windowTitle = new ActivityParameter<string>(parameterBag, ParameterNames.WindowTitle, string.Empty);
+                this.windowClass = new ActivityParameter<string>(parameterBag, ParameterNames.WindowClass, string.Empty);
+                this.componentXpath = new ActivityParameter<string>(parameterBag, ParameterNames.ComponentXpath, string.Empty);
+                // The timeout defaults to 10000 and has no range check.
+                this.timeout = new ActivityParameter<int>(parameterBag, ParameterNames.Timeout, CommonParameterValues.MaxWaitTime);
+            }
+
+            /// <summary>
+            /// Get the 'processId' parameter.
+            /// </summary>
+            [Description("Target application process id.")]
+            public ActivityParameter<int> ProcessID
+            {
+                get { return this.processId; }
+            }
+
+            /// <summary>
+            /// Get the 'windowTitle' parameter.
+            /// </summary>
+            [Description("Target application window title.")]
+            public ActivityParameter<string> WindowTitle
+            {
+                get { return this.windowTitle; }
+            }
+
+            /// <summary>
+            /// Get the 'windowClass' parameter.
+            /// </summary>
+            [Description("Target application window class name.")]
+            public ActivityParameter<string> WindowClass
+            {
+                get { return this.windowClass; }
+            }
+
+            /// <summary>
+            /// Get the 'componentXpath' parameter.
+            /// </summary>
+            [Description("Target application component xpath.")]
+            public ActivityParameter<string> ComponentXpath
+            {
+                get { return this.componentXpath; }
+            }
+
+            /// <summary>
+            /// Get the 'timeout' parameter.
+            /// </summary>
+            [Description("Timeout of retrieving activity return value.")]
+            public ActivityParameter<int> Timeout
+            {
+                get { return this.timeout; }
+            }
+
+            #region Instance Fields
+            /// <summary>
+            /// The name has no public property; constructing it here is what places its default
+            /// into the bag.
+            /// </summary>
+            private ActivityParameter<string> name;
+            private ActivityParameter<int> processId;
+            private ActivityParameter<string> windowTitle;
+            private ActivityParameter<string> windowClass;
+            private ActivityParameter<string> componentXpath;
+            private ActivityParameter<int> timeout;
+            #endregion
+        }
+
+        /// <summary>
+        /// Contains the custom keys for the input bag members.
+        /// </summary>
+        public static class ParameterNames
+        {
+            /// <summary>
+            /// target application process id
+            /// Type: int
+            /// </summary>
+            public const string ProcessID = "processId";
+
+            /// <summary>
+            /// target application fuzzy window title
+            /// Type: string
+            /// </summary>
+            public const string WindowTitle = "windowTitle";
+
+            /// <summary>
+            /// Target component window class
+            /// Type: string
+            /// </summary>
+            public const string WindowClass = "windowClass";
+
+            /// <summary>
+            /// The xpath of target component
+            /// Type: string
+            /// </summary>
+            public const string ComponentXpath = "componentXpath";
+
+            /// <summary>
+            /// Timeout of retrieving activity return value.
+            /// Type: int
+            /// Default: 10000
+            /// </summary>
+            public const string Timeout = "timeout";
+        }
+
+        /// <summary>
+        /// Input parameters
+        /// </summary>
+        [Description("Gets the input parameters of this activity.")]
+        public IsSelectedParameterBag ActivityParameters
+        {
+            get { return this.customParameterBag; }
+        }
+
+        private IsSelectedParameterBag customParameterBag;
+        #endregion
+
+        #region activity checking
+        /// <summary>
+        /// Check the input parameters.
+        /// </summary>
+        /// <param name="messages">Message collection.</param>
+        /// <returns>True-check pass, false-check failed.</returns>
+        public override bool CheckParameters(StringCollection messages)
+        {
+            // Each check appends its message and clears the result, so the caller sees every
+            // missing field at once.
+            bool result = base.CheckParameters(messages);
+
+            //check 'processId'
+            if (this.ActivityParameters.ProcessID.Value == 0)
+            {
+                messages.Add(string.Format("Missing or invalid parameter: {0}", ParameterNames.ProcessID));
+                result = false;
+            }
+
+            //check 'windowClass'
+            if (string.IsNullOrEmpty(this.ActivityParameters.WindowClass.Value))
+            {
+                messages.Add(string.Format("Missing or invalid parameter: {0}", ParameterNames.WindowClass));
+                result = false;
+            }
+
+            //check 'componentXPath'
+            if (string.IsNullOrEmpty(this.ActivityParameters.ComponentXpath.Value))
+            {
+                messages.Add(string.Format("Missing or invalid parameter: {0}", ParameterNames.ComponentXpath));
+                result = false;
+            }
+
+            // A true result covers the required keys only; the timeout is sent with whatever value
+            // it holds.
+            return result;
+        }
+        #endregion
+    }
+}
