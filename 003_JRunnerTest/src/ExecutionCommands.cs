@@ -11,7 +11,7 @@ namespace JRunner.Test
       internal const string SwingAppClassName = "swing.MainFrame";
 
       /// <summary>
-      /// The arguments are only the main class name, so java.exe uses its default classpath from
+      /// The arguments are only the main class name, so java uses its default classpath from
       /// the working directory.
       /// </summary>
       internal static string ExecAwtArgs = string.Format("{0}", AwtAppClassName);

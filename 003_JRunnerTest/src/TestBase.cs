@@ -37,9 +37,9 @@ namespace JRunner.Test
       internal virtual ProcessStartInfo MakeProcessInfo()
       {
          var processInfo = new ProcessStartInfo();
-         processInfo.FileName = "java.exe";
+         processInfo.FileName = "java";
          processInfo.Arguments = this.CommandLineArgs;
-         // UseShellExecute must be false for the Arguments to go straight to java.exe and for the
+         // UseShellExecute must be false for the Arguments to go straight to java and for the
          // working directory to apply as given.
          processInfo.UseShellExecute = false;
          // The Java classes are looked up relative to the current directory, so the test run must
@@ -67,7 +67,7 @@ namespace JRunner.Test
       /// <summary>
       /// Setup fixture.
       /// </summary>
-      [TestFixtureSetUp]
+      [OneTimeSetUp]
       public virtual void Setup()
       {
          var args = MakeProcessInfo();
@@ -80,7 +80,7 @@ namespace JRunner.Test
       /// <summary>
       /// Teardown fixture.
       /// </summary>
-      [TestFixtureTearDown]
+      [OneTimeTearDown]
       public virtual void Teardown()
       {
          // Skipped when the application has already exited, so teardown after a crashed app does
