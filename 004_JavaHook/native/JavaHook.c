@@ -105,34 +105,47 @@ static int isjvm(long pid)
     return quit;
 }
 
+/* Makes pid start its attach listener and waits up to ms for sock to appear. */
+static void trigger(long pid, long ms, const char *sock)
+{
+    static const struct timespec nap = { 0, 20000000 };
+    char trig[64];
+    struct timespec t0;
+    struct stat st;
+    int fd;
+    clock_gettime(CLOCK_MONOTONIC, &t0);
+    /* Only the caller that creates the trigger signals: a SIGQUIT that reaches a JVM whose
+       listener is already up makes it print a thread dump. */
+    snprintf(trig, sizeof trig, "/proc/%ld/cwd/.attach_pid%ld", pid, pid);
+    if ((fd = open(trig, O_WRONLY | O_CREAT | O_EXCL | O_CLOEXEC, 0600)) < 0 && errno != EEXIST) {
+        snprintf(trig, sizeof trig, "/tmp/.attach_pid%ld", pid);
+        fd = open(trig, O_WRONLY | O_CREAT | O_EXCL | O_CLOEXEC, 0600);
+    }
+    if (fd < 0 && errno != EEXIST) return;
+    if (fd < 0 || (close(fd), !kill(pid, SIGQUIT)))
+        while (stat(sock, &st) && left(&t0, ms) > 0) nanosleep(&nap, NULL);
+    if (fd >= 0 || stat(sock, &st)) unlink(trig); /* ours, or a stale one */
+}
+
 /* Loads the agent with options arg into pid; 1 once agentmain has returned normally. */
 static int attach(long pid, long ms, const char *arg)
 {
-    static const struct timespec nap = { 0, 20000000 };
-    char trig[64], msg[PATH_MAX + 64], rep[256];
-    struct sockaddr_un sa = { AF_UNIX };
+    char msg[PATH_MAX + 64], rep[256];
+    struct sockaddr_un sa = { .sun_family = AF_UNIX };
+    struct timeval tv = { ms / 1000, ms % 1000 * 1000 };
     struct timespec t0;
-    struct stat st;
-    int s, fd, n, r, len = 0, sent = 0, ok = 0;
+    int s, c, n, r, len = 0, sent = 0, ok = 0;
     snprintf(sa.sun_path, sizeof sa.sun_path, "/tmp/.java_pid%ld", pid);
-    clock_gettime(CLOCK_MONOTONIC, &t0);
-    if (stat(sa.sun_path, &st)) {
-        snprintf(trig, sizeof trig, "/proc/%ld/cwd/.attach_pid%ld", pid, pid);
-        if ((fd = open(trig, O_WRONLY | O_CREAT | O_CLOEXEC, 0600)) < 0) {
-            snprintf(trig, sizeof trig, "/tmp/.attach_pid%ld", pid);
-            fd = open(trig, O_WRONLY | O_CREAT | O_CLOEXEC, 0600);
-        }
-        if (fd < 0) return 0;
-        close(fd);
-        if (!kill(pid, SIGQUIT))
-            while (stat(sa.sun_path, &st) && left(&t0, ms) > 0) nanosleep(&nap, NULL);
-        unlink(trig);
-    }
     n = snprintf(msg, sizeof msg, "1%cload%cinstrument%cfalse%c%s", 0, 0, 0, 0, arg) + 1;
     if (n > (int)sizeof msg || (s = socket(AF_UNIX, SOCK_STREAM | SOCK_CLOEXEC, 0)) < 0) return 0;
-    struct timeval tv = { ms / 1000, ms % 1000 * 1000 };
+    if (!(c = setsockopt(s, SOL_SOCKET, SO_SNDTIMEO, &tv, sizeof tv)) && (c = connect(s, (struct sockaddr *)&sa, sizeof sa))
+        && (errno == ENOENT || errno == ECONNREFUSED)) {
+        if (errno == ECONNREFUSED) unlink(sa.sun_path); /* stale, left by a JVM that died */
+        trigger(pid, ms, sa.sun_path);
+        c = connect(s, (struct sockaddr *)&sa, sizeof sa);
+    }
     clock_gettime(CLOCK_MONOTONIC, &t0);
-    if (!setsockopt(s, SOL_SOCKET, SO_SNDTIMEO, &tv, sizeof tv) && !connect(s, (struct sockaddr *)&sa, sizeof sa)) {
+    if (!c) {
         while (sent < n && (r = send(s, msg + sent, n - sent, MSG_NOSIGNAL)) > 0) sent += r;
         while (sent == n && len < (int)sizeof rep - 1) {
             long l = left(&t0, ms);

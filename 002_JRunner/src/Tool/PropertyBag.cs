@@ -693,8 +693,8 @@ namespace JRunner.Tool
             {
                 foreach (Property item in this.Items)
                 {
-                    // Escaping "/" as "///;" keeps a literal slash from starting a false
-                    // delimiter; e.g. "a/b" becomes "a///;b".
+                    // Escaping "/" as "//;" keeps a literal slash from starting a false
+                    // delimiter; e.g. "a/b" becomes "a//;b".
                     string key = item.Key.Replace(encodingPrefixString, slashEscape);
                     string value = string.Empty;
                     if (item.Value is PropertyBag)
@@ -781,7 +781,7 @@ namespace JRunner.Tool
                             // value.
                             if (pair.Length > 1 && pair[1] != nullEscape)
                             {
-                                // Unescaping turns nested "///;" back into "/" one level at a
+                                // Unescaping turns nested "//;" back into "/" one level at a
                                 // time, so nested bags decode on their own recursive pass.
                                 value = pair[1].Replace(slashEscape, encodingPrefixString);
                                 // Contained PropertyBags are serialized data, so guess if the value might be serialized data and try to reconstitute it if so

@@ -13,6 +13,7 @@ import java.awt.MenuBar;
 import java.awt.Window;
 import java.io.StringWriter;
 import java.lang.instrument.Instrumentation;
+import java.lang.reflect.InvocationTargetException;
 import java.nio.charset.StandardCharsets;
 import java.nio.file.Files;
 import java.nio.file.Path;
@@ -23,8 +24,10 @@ import java.util.List;
 import java.util.Map;
 import java.util.Set;
 import java.util.TreeMap;
+import java.util.concurrent.ExecutionException;
 import java.util.concurrent.FutureTask;
 import java.util.concurrent.TimeUnit;
+import java.util.regex.Pattern;
 import javax.swing.JMenu;
 import javax.xml.parsers.DocumentBuilderFactory;
 import javax.xml.transform.OutputKeys;
@@ -39,7 +42,7 @@ import org.w3c.dom.Element;
 import org.w3c.dom.Node;
 
 public final class Agent {
-   private static final String SLASH = "///;", PAIR = "/=;", RECORD = "/|;", NULL = "/?;";
+   private static final String SLASH = "//;", PAIR = "/=;", RECORD = "/|;", NULL = "/?;";
    private static volatile Instrumentation instrumentation;
 
    private Agent() {
@@ -52,11 +55,11 @@ public final class Agent {
       try {
          Map<String, String> in = readBag(Files.readString(Path.of(options), StandardCharsets.UTF_8));
          String t = in.get("timeout");
-         long timeout = t == null || t.isEmpty() ? 10000 : Long.parseLong(t.trim());
+         long timeout = t == null || t.isEmpty() ? 0 : Long.parseLong(t.trim());
          FutureTask<Map<String, String>> task = new FutureTask<>(() -> Activities.run(in));
          EventQueue.invokeLater(task);
          try {
-            out = task.get(Math.max(timeout, 1), TimeUnit.MILLISECONDS);
+            out = task.get(timeout > 0 ? timeout : 10000, TimeUnit.MILLISECONDS);
          } finally {
             task.cancel(false);
          }
@@ -70,12 +73,14 @@ public final class Agent {
       }
    }
 
-   static Map<String, String> failure(Throwable e) {
+   /** success=false, with the reason in "message" for whoever reads the raw answer. */
+   private static Map<String, String> failure(Throwable e) {
+      while (e.getCause() != null && (e instanceof ExecutionException || e instanceof InvocationTargetException)) {
+         e = e.getCause();
+      }
       Map<String, String> out = bag();
       out.put("success", "false");
-      if (e != null) {
-         out.put("message", e.toString());
-      }
+      out.put("message", e.toString());
       return out;
    }
 
@@ -85,7 +90,7 @@ public final class Agent {
 
    static Map<String, String> readBag(String data) {
       Map<String, String> bag = bag();
-      for (String record : data.split(java.util.regex.Pattern.quote(RECORD))) {
+      for (String record : data.split(Pattern.quote(RECORD))) {
          int i = record.indexOf(PAIR);
          String key = i < 0 ? record : record.substring(0, i);
          if (!key.isEmpty()) {
@@ -115,7 +120,7 @@ public final class Agent {
    }
 
    static String title(Window w) {
-      String t = w instanceof Frame ? ((Frame) w).getTitle() : w instanceof Dialog ? ((Dialog) w).getTitle() : "";
+      String t = w instanceof Frame f ? f.getTitle() : w instanceof Dialog d ? d.getTitle() : "";
       return t == null ? "" : t;
    }
 
@@ -133,20 +138,20 @@ public final class Agent {
    /** Children in XML order: a Frame's MenuBar first, a JMenu's menu components, Menu items. */
    static List<Object> children(Object o) {
       List<Object> list = new ArrayList<>();
-      if (o instanceof Frame && ((Frame) o).getMenuBar() != null) {
-         list.add(((Frame) o).getMenuBar());
+      if (o instanceof Frame f && f.getMenuBar() != null) {
+         list.add(f.getMenuBar());
       }
-      if (o instanceof JMenu) {
-         list.addAll(Arrays.asList(((JMenu) o).getMenuComponents()));
-      } else if (o instanceof Container) {
-         list.addAll(Arrays.asList(((Container) o).getComponents()));
-      } else if (o instanceof MenuBar) {
-         for (int i = 0; i < ((MenuBar) o).getMenuCount(); i++) {
-            list.add(((MenuBar) o).getMenu(i));
+      if (o instanceof JMenu m) {
+         list.addAll(Arrays.asList(m.getMenuComponents()));
+      } else if (o instanceof Container c) {
+         list.addAll(Arrays.asList(c.getComponents()));
+      } else if (o instanceof MenuBar b) {
+         for (int i = 0; i < b.getMenuCount(); i++) {
+            list.add(b.getMenu(i));
          }
-      } else if (o instanceof Menu) {
-         for (int i = 0; i < ((Menu) o).getItemCount(); i++) {
-            list.add(((Menu) o).getItem(i));
+      } else if (o instanceof Menu m) {
+         for (int i = 0; i < m.getItemCount(); i++) {
+            list.add(m.getItem(i));
          }
       }
       return list;
