@@ -24,7 +24,7 @@ namespace JRunner.Test.Activity.Swing
       selectTreeNode.ActivityParameters.WindowTitle.Set("Main Frame");
       selectTreeNode.ActivityParameters.WindowClass.Set("swing.MainFrame");
       selectTreeNode.ActivityParameters.ComponentXpath.Set("/control[@class='swing.MainFrame'][1]/control[@class='javax.swing.JRootPane'][1]/control[@class='javax.swing.JLayeredPane'][1]/control[@class='javax.swing.JPanel'][1]/control[@class='javax.swing.JTabbedPane'][1]/control[@class='javax.swing.JScrollPane'][1]/control[@class='javax.swing.JViewport'][1]/control[@class='javax.swing.JTree'][1]");
-      // Comma-separated zero-based child indices, read from the root down: first child, then its
+      // Comma-separated zero-based child indices, read from the root down: the root, then its
       // first child, then that node's second child.
       selectTreeNode.ActivityParameters.TreeXpath.Set("0,0,1");
 
