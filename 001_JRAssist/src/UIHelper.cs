@@ -315,7 +315,7 @@ namespace JRAssist
                 // SelectedItem is null when nothing is selected; the resulting exception is
                 // reported by the catch.
                 ActivityType type = (ActivityType)Enum.Parse(typeof(ActivityType), ((ComboBox)FindControl(Constants.Control_comboBoxNames)).SelectedItem.ToString());
-                if (type == ActivityType.Capture)
+                if (type == ActivityType.Capture || type == ActivityType.SetText)
                 {
                     FindControl(Constants.Control_textBoxText).Enabled = true;
                 }
