@@ -335,14 +335,16 @@ final class Activities {
    /** Finds the method by name and JNI descriptor up the class hierarchy, or null. */
    private static Method method(Class<?> type, String name, String descriptor) {
       for (Class<?> k = type; k != null; k = k.getSuperclass()) {
-         for (Method m : k.getDeclaredMethods()) {
-            if (m.getName().equals(name) && descriptor.equals(
-                  MethodType.methodType(m.getReturnType(), m.getParameterTypes()).toMethodDescriptorString())) {
-               return m;
-            }
+         Method m = method(k.getDeclaredMethods(), name, descriptor);
+         if (m != null) {
+            return m;
          }
       }
-      for (Method m : type.getMethods()) {
+      return method(type.getMethods(), name, descriptor);
+   }
+
+   private static Method method(Method[] methods, String name, String descriptor) {
+      for (Method m : methods) {
          if (m.getName().equals(name) && descriptor.equals(
                MethodType.methodType(m.getReturnType(), m.getParameterTypes()).toMethodDescriptorString())) {
             return m;
