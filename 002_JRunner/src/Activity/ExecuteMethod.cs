@@ -55,8 +55,7 @@ namespace JRunner.Activity
 				windowClass = new ActivityParameter<string>(parameterBag, "windowClass", string.Empty);
 				// Required. Empty fails validation.
 				componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", string.Empty);
-				// The method name defaults to empty and is not checked by CheckParameters, so an
-				// empty name passes validation.
+				// Required. Empty fails validation.
 				methodName = new ActivityParameter<string>(parameterBag, "methodName", string.Empty);
 				// The signature is an unparsed string. Nothing here checks its format, or that it
 				// agrees with methodParameters.
@@ -230,9 +229,8 @@ namespace JRunner.Activity
 		}
 		
 		/// <summary>
-		/// Checks only processId, windowClass and componentXpath. The method name, signature and
-		/// parameters are not validated, so a bag with an empty methodName still returns true when
-		/// those three inputs are present.
+		/// Checks processId, windowClass, componentXpath and methodName. The signature and
+		/// parameters are not validated.
 		/// </summary>
 		public override bool CheckParameters (StringCollection messages)
 		{
@@ -259,6 +257,13 @@ namespace JRunner.Activity
 			{
 				// The xpath is required, because it selects the object whose method is called.
 				messages.Add(String.Format("Missing or invalid parameter: {0}", ParameterNames.ComponentXpath));
+				result = false;
+			}
+
+			// Mandatory parameter -- methodName is not null.
+			if (String.IsNullOrEmpty(ActivityParameters.MethodName.Value))
+			{
+				messages.Add(String.Format("Missing or invalid parameter: {0}", ParameterNames.MethodName));
 				result = false;
 			}
 

@@ -56,6 +56,7 @@ namespace JRunner.Tool {
 					// Text is parsed as a 32-bit int before wrapping, so a pointer value beyond
 					// int range cannot be given as text.
 					if (value is string) this.Value = new IntPtr(int.Parse(value as string));
+					else if (value is int || value is long) this.Value = new IntPtr(Convert.ToInt64(value));
 					else this.Value = Convert.ChangeType(value, typeof(IntPtr));
 					break;
 				case PropertyType.Boolean:

@@ -261,10 +261,11 @@ namespace JRunner.Tool
         public void ChangeKey(string oldKey, string newKey)
         {
             Property property = this[oldKey];
-            // The Property key is changed before the dictionary key; both must change together,
-            // and a new key that is already used throws from ChangeItemKey.
-            property.Key = newKey;
+            // The dictionary key is changed first, while the Property still holds the old key that
+            // ChangeItemKey looks it up by; a new key that is already used throws there and
+            // leaves both unchanged.
             this.ChangeItemKey(property, newKey);
+            property.Key = newKey;
         }
 
         /// <summary>
@@ -517,15 +518,13 @@ namespace JRunner.Tool
         /// </summary>
         public object GetValue(string[] keyPath, object defaultValue)
         {
-            object result = null;
+            object result = defaultValue;
 
             if (keyPath != null && keyPath.Length > 0)
             {
                 StringCollection keys = new StringCollection();
                 keys.AddRange(keyPath);
-                // The default is dropped here, so a missing path returns null rather than
-                // defaultValue.
-                result = this.GetValue(keys);
+                result = this.GetValue(keys, defaultValue);
             }
 
             return result;
@@ -546,9 +545,10 @@ namespace JRunner.Tool
         public object GetValue(StringCollection keyPath, object defaultValue)
         {
             object result = defaultValue;
-            // A null or empty path gives a null property, which makes the default the result.
+            // A null or empty path gives a null property, and a path with no value gives a null
+            // value; either makes the default the result.
             Property property = this.ItemAt(keyPath);
-            if ((property != null))
+            if ((property != null) && (property.Value != null))
             {
                 result = property.Value;
             }
@@ -789,7 +789,13 @@ namespace JRunner.Tool
                                 {
                                     try
                                     {
-                                        value = new PropertyBag(value.ToString());
+                                        // Parsing does not throw, so only text that a bag writes
+                                        // back unchanged is taken as one; other text stays a string.
+                                        PropertyBag nested = new PropertyBag(value.ToString());
+                                        if (nested.Data == value.ToString())
+                                        {
+                                            value = nested;
+                                        }
                                      }
                                     catch
                                     {

@@ -39,5 +39,27 @@ namespace JRunner.Test.Tool
          Assert.AreEqual(1, bag.Count);
          Assert.AreEqual(1, bag.GetIntValue("kept"));
       }
+
+      [Test]
+      public void TestChangeKey()
+      {
+         PropertyBag bag = new PropertyBag("a", 1, "c", 2);
+         bag.ChangeKey("a", "b");
+         Assert.AreEqual(1, bag.GetIntValue("b"));
+         Assert.IsFalse(bag.Contains("a"));
+
+         // A key already in use is refused, and the member keeps its key.
+         Assert.Throws<System.ArgumentException>(() => bag.ChangeKey("b", "c"));
+         Assert.AreEqual(new[] { "b", "c" }, bag.GetKeys());
+      }
+
+      [Test]
+      public void TestPathDefault()
+      {
+         PropertyBag fallback = new PropertyBag();
+         PropertyBag bag = new PropertyBag();
+         Assert.AreEqual("none", bag.GetValue(new[] { "a", "b" }, "none"));
+         Assert.AreSame(fallback, bag.GetBagValue(new[] { "a", "c" }, fallback));
+      }
    }
 }
