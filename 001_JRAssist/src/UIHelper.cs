@@ -272,14 +272,16 @@ namespace JRAssist
                 ParameterizedThreadStart threadParameter = new ParameterizedThreadStart(StartGetComponentXpathThread);
                 Thread thread = new Thread(threadParameter);
                 // The id is read before Start so the worker can remove its own entry. It is added
-                // to the pool after Start, so a very fast worker could try to remove it before it
-                // has been added.
+                // to the pool before Start, under the pool's lock, so the worker's removal finds it.
                 td.ThreadId = thread.ManagedThreadId;
-                thread.Start(td);
 
                 // Dictionary.Add throws on a duplicate key; managed thread ids of live threads are
                 // distinct.
-                threadPool.Add(thread.ManagedThreadId, thread);
+                lock (threadPool)
+                {
+                    threadPool.Add(thread.ManagedThreadId, thread);
+                }
+                thread.Start(td);
             }
             catch (Exception up)
             {
@@ -396,7 +398,13 @@ namespace JRAssist
                 ((PictureBox)control).Image = Properties.Resources.cross;
 
                 Win32Api.ReleaseCapture();
+                // StartCapture makes a new cursor for each drag, so the one in use is released.
+                Cursor cursor = form.Cursor;
                 form.Cursor = Cursors.Default;
+                if (cursor != Cursors.Default)
+                {
+                    cursor.Dispose();
+                }
             }
             catch (Exception up)
             {
@@ -423,24 +431,27 @@ namespace JRAssist
         }
 
         /// <summary>
-        /// Aborts any live worker and empties the pool. Iterating while a worker removes itself
-        /// from the dictionary can throw; the catch reports it.
+        /// Aborts any live worker and empties the pool, under the pool's lock, so no worker removes
+        /// itself while the pool is iterated.
         /// </summary>
         internal void DisposeThreads()
         {
             try
             {
-                if (threadPool.Count > 0)
+                lock (threadPool)
                 {
-                    foreach(KeyValuePair<Int32, Thread> pair in threadPool)
+                    if (threadPool.Count > 0)
                     {
-                        Thread thread = pair.Value;
-                        if (thread.IsAlive)
+                        foreach(KeyValuePair<Int32, Thread> pair in threadPool)
                         {
-                            thread.Abort(); // will raise ThreadAbortException
+                            Thread thread = pair.Value;
+                            if (thread.IsAlive)
+                            {
+                                thread.Abort(); // will raise ThreadAbortException
+                            }
                         }
+                        threadPool.Clear();
                     }
-                    threadPool.Clear();
                 }
             }
             catch (Exception up)
@@ -793,11 +804,21 @@ namespace JRAssist
         {
             ThreadData data = (ThreadData)threadStartParamsObject;
             String result = ActivityEngine.ExecuteGetComponentXpath(data.ActivityData);
-            SetText(data, result);
+            try
+            {
+                SetText(data, result);
+            }
+            catch (InvalidOperationException)
+            {
+                // The form was closed before the result came back, so there is nowhere to show it.
+            }
 
-            // Runs on the worker thread while the UI thread may change the same dictionary, and
-            // Dictionary is not synchronized.
-            threadPool.Remove(data.ThreadId);
+            // Runs on the worker thread while the UI thread may change the same dictionary, so it
+            // takes the pool's lock.
+            lock (threadPool)
+            {
+                threadPool.Remove(data.ThreadId);
+            }
         }
 
         /// <summary>
@@ -952,7 +973,14 @@ namespace JRAssist
                 filter.Append("[");
                 foreach (XmlAttribute attribute in xmlNode.Attributes)
                 {
-                    filter.Append("@").Append(attribute.Name).Append("='").Append(attribute.Value).Append("'");
+                    // Attributes after the first are joined with "and"; a value with an apostrophe
+                    // is quoted with double quotes.
+                    if (filter[filter.Length - 1] != '[')
+                    {
+                        filter.Append(" and ");
+                    }
+                    String quote = attribute.Value.Contains("'") ? "\"" : "'";
+                    filter.Append("@").Append(attribute.Name).Append("=").Append(quote).Append(attribute.Value).Append(quote);
                 }
                 filter.Append("]");
             }
