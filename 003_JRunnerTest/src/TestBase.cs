@@ -83,11 +83,14 @@ namespace JRunner.Test
       [OneTimeTearDown]
       public virtual void Teardown()
       {
-         // Skipped when the application has already exited, so teardown after a crashed app does
-         // nothing.
-         if (this.Process != null && ! this.Process.HasExited)
+         // An application that has already exited has no window to close, but its process
+         // handle is still released.
+         if (this.Process != null)
          {
-            this.Process.CloseMainWindow();
+            if (! this.Process.HasExited)
+            {
+               this.Process.CloseMainWindow();
+            }
             this.Process.Close();
             this.Process.Dispose();
             this.Process = null;
