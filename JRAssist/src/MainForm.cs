@@ -38,7 +38,7 @@ namespace JRAssist
             finder.Image = Properties.Resources.cross;
             finder.BorderStyle = BorderStyle.FixedSingle;
             Add(group, new CheckBox(), UIHelper.Constants.Control_checkBoxMinimize, "Minimize while finding", 50, 15, 170);
-            Add(group, new CheckBox(), UIHelper.Constants.Control_checkBoxWindownInfo, "Java window info", 50, 35, 140);
+            Add(group, new CheckBox(), UIHelper.Constants.Control_checkBoxWindowInfo, "Java window info", 50, 35, 140);
             Add(group, new CheckBox(), UIHelper.Constants.Control_checkBoxXpath, "Retrieve XPath", 220, 35, 140);
             Row(group, "Process ID", new TextBox(), UIHelper.Constants.Control_textBoxProcessId, 0);
             Row(group, "Window Title", new TextBox(), UIHelper.Constants.Control_textBoxWindowTitle, 1);

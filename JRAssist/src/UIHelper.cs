@@ -40,7 +40,7 @@ namespace JRAssist
             internal const String Control_comboBoxIsSelected = "comboBoxIsSelected";
             internal const String Control_checkBoxMinimize = "checkBoxMinimize";
             internal const String Control_checkBoxXpath = "checkBoxXpath";
-            internal const String Control_checkBoxWindownInfo = "checkBoxWindowInfo";
+            internal const String Control_checkBoxWindowInfo = "checkBoxWindowInfo";
             internal const String Control_pictureBoxFind = "pictureBoxFind";
             internal const String Control_buttonShowTree = "buttonShowTree";
             internal const String Control_groupBoxActivity = "groupBoxActivity";
@@ -116,9 +116,9 @@ namespace JRAssist
                 // Selects the first enum name; an empty ActivityType would make this throw.
                 box.SelectedIndex = 0; // default select "Capture"
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -158,9 +158,9 @@ namespace JRAssist
                 FindControl(Constants.Control_textBoxWindowTitle).Text = data.WindowTitle;
                 FindControl(Constants.Control_textBoxWindowClass).Text = data.WindowClass;
             }
-            catch (Exception re)
+            catch (Exception ex)
             {
-                MessageBox.Show(re.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -168,7 +168,7 @@ namespace JRAssist
         {
             try
             {
-                if (!((CheckBox)FindControl(Constants.Control_checkBoxWindownInfo)).Checked)
+                if (!((CheckBox)FindControl(Constants.Control_checkBoxWindowInfo)).Checked)
                 {
                     return;
                 }
@@ -193,9 +193,9 @@ namespace JRAssist
                 FindControl(Constants.Control_textBoxWindowTitle).Text = windowData.WindowTitle;
                 FindControl(Constants.Control_textBoxWindowClass).Text = windowData.WindowClass;
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -283,9 +283,9 @@ namespace JRAssist
                 }
                 thread.Start(td);
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -341,9 +341,9 @@ namespace JRAssist
                     FindControl(Constants.Control_comboBoxIsSelected).Enabled = true;
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -363,9 +363,9 @@ namespace JRAssist
                     MessageBox.Show(Constants.About_welcome, "About");
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -384,9 +384,9 @@ namespace JRAssist
                 Cursor cursor = new Cursor(this.GetType(), "cursor.cur");
                 form.Cursor = cursor;
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -406,9 +406,9 @@ namespace JRAssist
                     cursor.Dispose();
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -454,9 +454,9 @@ namespace JRAssist
                     }
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -500,9 +500,9 @@ namespace JRAssist
                     FindControl(Constants.Control_buttonHighlight).Visible = false;
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -540,9 +540,9 @@ namespace JRAssist
                     control.Left = absRight + x;
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -574,9 +574,9 @@ namespace JRAssist
                     treeNode.TreeView.Focus();
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -605,9 +605,9 @@ namespace JRAssist
 
                 ActivityEngine.ExecuteHighlight(data);
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -638,9 +638,9 @@ namespace JRAssist
                     DisplayXmlNode(xmlDocument.FirstChild, tree.Nodes);
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
         
@@ -683,9 +683,9 @@ namespace JRAssist
                     }
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -698,9 +698,9 @@ namespace JRAssist
                 String xpath = GenerateComponentXpath(node);
                 FindControl(Constants.Control_textBoxOutput).Text = xpath;
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -764,9 +764,9 @@ namespace JRAssist
                 sb.Append(data.ToString()).Append("Result: ").Append(pb.Data).Append("\r\n");
                 FindControl(Constants.Control_textBoxOutput).Text = sb.ToString();
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -776,9 +776,9 @@ namespace JRAssist
             {
                 FindControl(Constants.Control_textBoxOutput).Text = "";
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -793,9 +793,9 @@ namespace JRAssist
                     Clipboard.SetText(control.Text, TextDataFormat.Text);
                 }
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
         }
 
@@ -858,8 +858,8 @@ namespace JRAssist
             // throws into the caller's catch.
             Win32Api.GetWindowThreadProcessId(hWnd, ref processID);
 
-            Process exe = Process.GetProcessById((Int32)processID);
-            if (!exe.ProcessName.ToLower().Contains("iexplore"))
+            Process process = Process.GetProcessById((Int32)processID);
+            if (!process.ProcessName.ToLower().Contains("iexplore"))
             {
                 // no need find top-level window for applet
                 hWnd = FindTopLevelWindow(hWnd);
@@ -1012,9 +1012,9 @@ namespace JRAssist
                 }
                 return GenerateIndexedSelector(node);
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
             }
             return String.Empty;
         }
@@ -1106,9 +1106,9 @@ namespace JRAssist
                 }
                 return true;
             }
-            catch (Exception up)
+            catch (Exception ex)
             {
-                MessageBox.Show(up.ToString(), "Error");
+                MessageBox.Show(ex.ToString(), "Error");
                 return false;
             }
         }
