@@ -152,7 +152,7 @@ namespace JRAssist
                 {
                     return; // same window will not be refreshed
                 }
-                oldWindow = (IntPtr)data.WindowHandle;
+                oldWindow = data.WindowHandle;
 
                 FindControl(Constants.Control_textBoxProcessId).Text = data.ProcessID.ToString();
                 FindControl(Constants.Control_textBoxWindowTitle).Text = data.WindowTitle;
@@ -240,9 +240,9 @@ namespace JRAssist
                 Win32Api.POINT loc;
                 loc.X = 0;
                 loc.Y = 0;
-                Win32Api.ClientToScreen((IntPtr)data.WindowHandle, ref loc);
+                Win32Api.ClientToScreen(data.WindowHandle, ref loc);
                 Win32Api.RECT winRect = new Win32Api.RECT();
-                Win32Api.GetWindowRect((IntPtr)data.WindowHandle, ref winRect);
+                Win32Api.GetWindowRect(data.WindowHandle, ref winRect);
                 // Offset of the client area's origin inside the whole window rectangle, including
                 // border and caption. Example: client origin at screen (108, 131) and window at
                 // (100, 100) gives (8, 31).
@@ -255,7 +255,7 @@ namespace JRAssist
                 p.Y = data.Y;
                 // Converts the screen cursor point from the capture into client coordinates of the
                 // window recorded earlier, not the window now under the cursor.
-                Win32Api.ScreenToClient((IntPtr)data.WindowHandle, ref p);
+                Win32Api.ScreenToClient(data.WindowHandle, ref p);
 
                 // re-calculate X & Y
                 data.X = p.X + relativeX;
@@ -356,8 +356,7 @@ namespace JRAssist
             try
             {
                 Control control = FindControl(Constants.Control_textBoxText);
-                string coded = "c2hvdyBtZSB0aGUgbW9uZXk=";
-                if (control.Text.ToLower().Equals(Decode(coded)))
+                if (control.Text.ToLower().Equals(Decode(Constants.About_tip)))
                 {
                     control.Text = String.Empty;
                     MessageBox.Show(Constants.About_welcome, "About");
@@ -378,11 +377,10 @@ namespace JRAssist
 
                 // Mouse capture keeps drag events coming to the finder even when the cursor leaves
                 // this window.
-                Win32Api.SetCapture((IntPtr)control.Handle);
+                Win32Api.SetCapture(control.Handle);
                 // The cursor is loaded from the embedded resource "cursor.cur" in this type's
                 // namespace.
-                Cursor cursor = new Cursor(this.GetType(), "cursor.cur");
-                form.Cursor = cursor;
+                form.Cursor = new Cursor(this.GetType(), "cursor.cur");
             }
             catch (Exception ex)
             {
@@ -831,8 +829,7 @@ namespace JRAssist
             if (data.Control.InvokeRequired)
             {
                 MainForm.SetTextCallback cb = new MainForm.SetTextCallback(SetText);
-                MainForm f = data.MainForm;
-                f.Invoke(cb, data, text);
+                data.MainForm.Invoke(cb, data, text);
             }
             else
             {
@@ -875,8 +872,8 @@ namespace JRAssist
             ActivityData data = new ActivityData();
             data.WindowHandle = hWnd;
             data.ProcessID = (Int32)processID;
-            data.WindowTitle = (String)title.ToString();
-            data.WindowClass = (String)className.ToString();
+            data.WindowTitle = title.ToString();
+            data.WindowClass = className.ToString();
             // X and Y stay in screen coordinates here; FillComponentXpath converts them.
             data.X = p.X;
             data.Y = p.Y;
@@ -914,7 +911,7 @@ namespace JRAssist
             String filter = GenerateXpathFilter(xmlNode);
             if (filter.Length == 0)
             {
-                return String.Empty; ;
+                return String.Empty;
             }
 
             String xpath = String.Format("/{0}", filter);
@@ -961,7 +958,7 @@ namespace JRAssist
         {
             if (xmlNode == null)
             {
-                return String.Empty; ;
+                return String.Empty;
             }
 
             StringBuilder filter = new StringBuilder();

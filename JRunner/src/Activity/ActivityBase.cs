@@ -25,8 +25,7 @@ namespace JRunner.Activity
                 // the native side receives with the rest.
                 sResult = ExecuteActivity(this.Parameters.Data);
             }
-            PropertyBag p = new PropertyBag(sResult);
-            return p;
+            return new PropertyBag(sResult);
         }
 
         /// <summary>

@@ -151,8 +151,7 @@ namespace JRunner.Tool {
 			}
 			
 			//Check if should continue testing before this method is called again.
-			bool result = this.FindAll || !filtered;
-			return result;
+			return this.FindAll || !filtered;
 		}
 		/// <summary>
 		/// Tests all the test filters against the current window.
@@ -218,7 +217,7 @@ namespace JRunner.Tool {
 				int currentControlId = Win32Api.GetDlgCtrlID(testHwnd);
 				// With a non-negative root handle, a matching control ID also requires the window
 				// to be a direct child of the root, since IDs are only unique among siblings.
-				if(this.ControlID != currentControlId || ((IntPtr)this._windowHandle).ToInt32() > -1 && Win32Api.GetParent(testHwnd) != this._windowHandle)
+				if(this.ControlID != currentControlId || this._windowHandle.ToInt32() > -1 && Win32Api.GetParent(testHwnd) != this._windowHandle)
 				{
 					found = false;
 				}
@@ -238,8 +237,7 @@ namespace JRunner.Tool {
 			{
 				StringBuilder className = new StringBuilder(MaxStringSize);
 				Win32Api.GetClassName(testHwnd, className, MaxStringSize);
-				string h = className.ToString();
-				found = this.RegexClass.IsMatch(h);
+				found = this.RegexClass.IsMatch(className.ToString());
 			}
 			return found;
 		}
@@ -256,8 +254,7 @@ namespace JRunner.Tool {
 			{
 				StringBuilder windowText = new StringBuilder(MaxStringSize);
 				Win32Api.GetWindowText(testHwnd, windowText, MaxStringSize);
-				string h = windowText.ToString();
-				found = this.RegexTitle.IsMatch(h);
+				found = this.RegexTitle.IsMatch(windowText.ToString());
 			}
 			return found;
 		}

@@ -126,12 +126,10 @@ namespace JRunner.Tool {
 		#region Property #8 Methods...
 		public Property Clone() {
 			// The new entry has no bag, and a reference-type value is shared, not copied.
-			Property p = new Property(this.Key, this.Value, this.Type);
-			return p;
+			return new Property(this.Key, this.Value, this.Type);
 		}
 		public override string ToString() {
-			string s = string.Format("{{Property {0} = {1}}}", this.Key, this.Value);
-			return s;
+			return string.Format("{{Property {0} = {1}}}", this.Key, this.Value);
 		}
 		public void Remove() {
 			if (this.PropertyBag != null) {

@@ -274,8 +274,7 @@ namespace JRunner.Tool
         /// <returns>A human-readable representation of a PropertyBag.</returns>
         public string Format()
         {
-            string formatted = this.Format(false);
-            return formatted;
+            return this.Format(false);
         }
 
         /// <summary>
@@ -286,8 +285,7 @@ namespace JRunner.Tool
         /// </param>
         public string Format(bool showTypes)
         {
-            string formatted = Format(this, showTypes);
-            return formatted;
+            return Format(this, showTypes);
         }
 
         /// <summary>
@@ -304,8 +302,7 @@ namespace JRunner.Tool
                 }
 
                 // Uses the base indexer so the lookup does not recurse back into this one.
-                Property item = base[key];
-                return item;
+                return base[key];
             }
 
             set
@@ -320,8 +317,7 @@ namespace JRunner.Tool
         /// </summary>
         public PropertyBag GetBagValue(string key)
         {
-            PropertyBag nested = this.GetBagValue(key, null);
-            return nested;
+            return this.GetBagValue(key, null);
         }
 
         /// <summary>
@@ -329,8 +325,7 @@ namespace JRunner.Tool
         /// </summary>
         public PropertyBag GetBagValue(string key, PropertyBag defaultValue)
         {
-            PropertyBag nested = this.GetValue(key, defaultValue) as PropertyBag;
-            return nested;
+            return this.GetValue(key, defaultValue) as PropertyBag;
         }
 
         /// <summary>
@@ -338,8 +333,7 @@ namespace JRunner.Tool
         /// </summary>
         public PropertyBag GetBagValue(string[] keyPath)
         {
-            PropertyBag nested = this.GetBagValue(keyPath, null);
-            return nested;
+            return this.GetBagValue(keyPath, null);
         }
 
         /// <summary>
@@ -347,8 +341,7 @@ namespace JRunner.Tool
         /// </summary>
         public PropertyBag GetBagValue(string[] keyPath, PropertyBag defaultValue)
         {
-            PropertyBag nested = this.GetValue(keyPath, defaultValue) as PropertyBag;
-            return nested;
+            return this.GetValue(keyPath, defaultValue) as PropertyBag;
         }
 
         /// <summary>
@@ -356,8 +349,7 @@ namespace JRunner.Tool
         /// </summary>
         public PropertyBag GetBagValue(StringCollection keyPath)
         {
-            PropertyBag nested = this.GetBagValue(keyPath, null);
-            return nested;
+            return this.GetBagValue(keyPath, null);
         }
 
         /// <summary>
@@ -365,8 +357,7 @@ namespace JRunner.Tool
         /// </summary>
         public PropertyBag GetBagValue(StringCollection keyPath, PropertyBag defaultValue)
         {
-            PropertyBag nested = this.GetValue(keyPath, defaultValue) as PropertyBag;
-            return nested;
+            return this.GetValue(keyPath, defaultValue) as PropertyBag;
         }
 
         /// <summary>
@@ -375,8 +366,7 @@ namespace JRunner.Tool
         public int GetIntValue(string key)
         {
             // Passing null makes a missing key convert to 0 through Convert.ToInt32.
-            int result = this.GetIntValue(key, null);
-            return result;
+            return this.GetIntValue(key, null);
         }
 
         /// <summary>
@@ -385,8 +375,7 @@ namespace JRunner.Tool
         public int GetIntValue(string key, int? defaultValue)
         {
             // A string value is parsed, and a non-numeric one throws FormatException.
-            int result = System.Convert.ToInt32(this.GetValue(key, defaultValue));
-            return result;
+            return System.Convert.ToInt32(this.GetValue(key, defaultValue));
         }
 
         /// <summary>
@@ -394,8 +383,7 @@ namespace JRunner.Tool
         /// </summary>
         public string GetStringValue(string key)
         {
-            string result = this.GetStringValue(key, null);
-            return result;
+            return this.GetStringValue(key, null);
         }
 
         /// <summary>
@@ -404,8 +392,7 @@ namespace JRunner.Tool
         public string GetStringValue(string key, string defaultValue)
         {
             // A missing key with a null default becomes an empty string.
-            string result = System.Convert.ToString(this.GetValue(key, defaultValue));
-            return result;
+            return System.Convert.ToString(this.GetValue(key, defaultValue));
         }
 
         /// <summary>
@@ -413,8 +400,7 @@ namespace JRunner.Tool
         /// </summary>
         public IntPtr GetIntPtrValue(string key)
         {
-            IntPtr result = this.GetIntPtrValue(key, null);
-            return result;
+            return this.GetIntPtrValue(key, null);
         }
 
         /// <summary>
@@ -444,8 +430,7 @@ namespace JRunner.Tool
         /// </summary>
         public bool GetBoolValue(string key)
         {
-            bool result = this.GetBoolValue(key, null);
-            return result;
+            return this.GetBoolValue(key, null);
         }
 
         /// <summary>
@@ -478,8 +463,7 @@ namespace JRunner.Tool
         /// </summary>
         public object GetValue(string key)
         {
-            object val = this.GetValue(key, null);
-            return val;
+            return this.GetValue(key, null);
         }
 
         /// <summary>
@@ -491,7 +475,7 @@ namespace JRunner.Tool
             // key.
             Property property = this[key];
             object result = defaultValue;
-            if ((property.Value == null))
+            if (property.Value == null)
             {
                 // The default is written back into the bag, so later reads return it even without
                 // a default and it is included in Data.
@@ -509,8 +493,7 @@ namespace JRunner.Tool
         /// </summary>
         public object GetValue(string[] keyPath)
         {
-            object val = this.GetValue(keyPath, null);
-            return val;
+            return this.GetValue(keyPath, null);
         }
 
         /// <summary>
@@ -535,8 +518,7 @@ namespace JRunner.Tool
         /// </summary>
         public object GetValue(StringCollection keyPath)
         {
-            object val = this.GetValue(keyPath, null);
-            return val;
+            return this.GetValue(keyPath, null);
         }
 
         /// <summary>
@@ -560,8 +542,7 @@ namespace JRunner.Tool
         /// </summary>
         public Property ItemAt(string key)
         {
-            Property property = this[key];
-            return property;
+            return this[key];
         }
 
         /// <summary>
@@ -571,8 +552,7 @@ namespace JRunner.Tool
         {
             StringCollection keys = new StringCollection();
             keys.AddRange(keyPath);
-            Property property = this.ItemAt(keys);
-            return property;
+            return this.ItemAt(keys);
         }
 
         /// <summary>
@@ -632,8 +612,7 @@ namespace JRunner.Tool
 
         public override string ToString()
         {
-            string printable = string.Format("{{PropertyBag Count={0}}}", this.Count);
-            return printable;
+            return string.Format("{{PropertyBag Count={0}}}", this.Count);
         }
 
         /// <summary>
@@ -672,8 +651,7 @@ namespace JRunner.Tool
         /// </summary>
         protected override string GetKeyForItem(Property item)
         {
-            string key = item.Key;
-            return key;
+            return item.Key;
         }
 
         /// <summary>
@@ -704,7 +682,7 @@ namespace JRunner.Tool
                         value = (item.Value as PropertyBag).Data;
                         value = value.Replace(encodingPrefixString, slashEscape);
                     }
-                    else if ((item.Value == null))
+                    else if (item.Value == null)
                     {
                         // Null is written as "/?;", which is different from an empty string.
                         value = nullEscape;
@@ -751,12 +729,12 @@ namespace JRunner.Tool
                 }
                 catch (Exception ex)
                 {
-                    if ((this.parsingException == null))
+                    if (this.parsingException == null)
                     {
                         this.parsingException = ex;
                     }
                 }
-                if ((this.parsingException == null))
+                if (this.parsingException == null)
                 {
                     foreach (string setting in properties)
                     {
@@ -811,7 +789,7 @@ namespace JRunner.Tool
                         {
                             // Only the first failure is kept; later records keep parsing, so a bag
                             // may be partly filled.
-                            if ((this.parsingException == null))
+                            if (this.parsingException == null)
                             {
                                 this.parsingException = ex;
                             }
@@ -904,7 +882,7 @@ namespace JRunner.Tool
                         // adds only one.
                         value = value.TrimEnd('\n', '\r');
                     }
-                    else if ((item.Value == null))
+                    else if (item.Value == null)
                     {
                         value = string.Empty;
                     }

@@ -67,8 +67,6 @@ namespace JRunner.Tool
 		/// <returns>Converted value of Type T.</returns>
 		public static T ConvertTo<T>(object value)
 		{
-			T retVal = default(T);
-			
 			// Convert things that normally cannot be converted using
 			// the Convert class, but it can be manually converted to
 			// a base type.
@@ -155,9 +153,7 @@ namespace JRunner.Tool
 			// cast throws InvalidCastException unless the value already is a T. A null value gives
 			// default(T) for value types through Convert, but a null passed straight through here
 			// fails for non-nullable T.
-			retVal = (T)tempValue;
-			
-			return retVal;
+			return (T)tempValue;
 		}
 	}
 	
