@@ -63,7 +63,7 @@ namespace JRunner.Activity
 				// Passed as one string. Its format is not validated here, and empty is allowed.
 				methodParameters = new ActivityParameter<string>(parameterBag, "methodParameters", string.Empty);
 				// Defaults to 10000, and no bounds are enforced.
-				timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+				timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 			}
     			
 			/// <summary>

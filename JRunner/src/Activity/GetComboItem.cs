@@ -55,9 +55,9 @@ namespace JRunner.Activity
 				// An empty xpath fails CheckParameters.
 				componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", string.Empty);
 				// Defaults to 10000, and no bounds are checked.
-				timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+				timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 				// -1 when unset. No check follows, so the value passes validation whatever it is.
-				index = new ActivityParameter<int>(parameterBag, "index", -1);
+				index = new ActivityParameter<int>(parameterBag, "index", CommonParameterValues.DefaultIndex);
 			}
     			
 			/// <summary>

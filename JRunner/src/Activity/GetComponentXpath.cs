@@ -57,7 +57,7 @@ namespace JRunner.Activity
 				x = new ActivityParameter<int>(parameterBag, "x", 0);
 				y = new ActivityParameter<int>(parameterBag, "y", 0);
 				// Defaults to 10000, with no range check.
-				timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+				timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 			}
     			
 			/// <summary>

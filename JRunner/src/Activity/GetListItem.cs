@@ -55,10 +55,10 @@ namespace JRunner.Activity
 				// An empty xpath means unset and fails validation.
 				componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", string.Empty);
 				// Defaults to 10000, and 0 or a negative value is accepted as it is.
-				timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+				timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 				// Index starts at -1 when not supplied. CheckParameters does not validate it, so
 				// -1 or any out-of-range value gets through validation.
-				index = new ActivityParameter<int>(parameterBag, "index", -1);
+				index = new ActivityParameter<int>(parameterBag, "index", CommonParameterValues.DefaultIndex);
 			}
     			
 			/// <summary>

@@ -56,7 +56,7 @@ namespace JRunner.Activity
 				// An empty xpath is the unset state, and CheckParameters rejects it.
 				componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", string.Empty);
 				// Defaults to 10000, and no range is enforced.
-				timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+				timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 			}
     			
 			/// <summary>

@@ -92,7 +92,7 @@ namespace JRunner.Activity
                 this.windowTitle = new ActivityParameter<String>(parameterBag, "windowTitle", string.Empty);
                 this.windowClass = new ActivityParameter<String>(parameterBag, "windowClass", string.Empty);
                 this.componentXpath = new ActivityParameter<String>(parameterBag, "componentXpath", string.Empty);
-                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
                 // Empty treeXpath is the default and is not rejected by CheckParameters.
                 this.treeXpath = new ActivityParameter<String>(parameterBag, "treeXpath", string.Empty);
             }

@@ -54,7 +54,7 @@ namespace JRunner.Activity
 				windowHandle = new ActivityParameter<System.IntPtr>(parameterBag, "windowHandle", System.IntPtr.Zero);
 				// Defaults to 10000 when not supplied. No range check is applied, so 0 or a
 				// negative value is passed on as it stands.
-				timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+				timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 			}
     			
 			/// <summary>

@@ -74,7 +74,7 @@ namespace JRunner.Activity
                 this.processId = new ActivityParameter<int>(parameterBag, "processId", 0);
                 this.windowTitle = new ActivityParameter<String>(parameterBag, "windowTitle", string.Empty);
                 this.windowClass = new ActivityParameter<String>(parameterBag, "windowClass", string.Empty);
-                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
             }
 
             /// <summary>

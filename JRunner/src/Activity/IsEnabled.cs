@@ -53,7 +53,7 @@ namespace JRunner.Activity
 				// Empty means unset and fails validation.
 				componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", string.Empty);
 				// Defaults to 10000, and no range check is applied.
-				timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+				timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 			}
     			
 			/// <summary>

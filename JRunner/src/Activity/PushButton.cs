@@ -94,7 +94,7 @@ namespace JRunner.Activity
 					this.windowClass= new ActivityParameter<string>(parameterBag, "windowClass", String.Empty);
 					this.componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", String.Empty);
 					// Default timeout is 10000.
-					this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+					this.timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 				}
 				private ActivityParameter<string> name;
 				private ActivityParameter<int>processId;

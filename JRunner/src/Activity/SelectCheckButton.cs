@@ -93,7 +93,7 @@ namespace JRunner.Activity
 					this.windowTitle = new ActivityParameter<string>(parameterBag, "windowTitle", String.Empty);
 					this.windowClass= new ActivityParameter<string>(parameterBag, "windowClass", String.Empty);
 					this.componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", String.Empty);
-					this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+					this.timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 					// Defaults to false, so an unset flag clears the control rather than selecting
 					// it.
 					this.isSelected= new ActivityParameter<bool>(parameterBag, "isSelected", false);

@@ -96,9 +96,9 @@ namespace JRunner.Activity
                 this.windowTitle = new ActivityParameter<String>(parameterBag, "windowTitle", string.Empty);
                 this.windowClass = new ActivityParameter<String>(parameterBag, "windowClass", string.Empty);
                 this.componentXpath = new ActivityParameter<String>(parameterBag, "componentXpath", string.Empty);
-                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
                 // An index of -1 marks "no index given".
-                this.index = new ActivityParameter<int>(parameterBag, "index", -1);
+                this.index = new ActivityParameter<int>(parameterBag, "index", CommonParameterValues.DefaultIndex);
                 // Empty item text marks "no text given"; this code does not decide which wins when
                 // both are set.
                 this.itemText = new ActivityParameter<String>(parameterBag, "itemText", string.Empty);

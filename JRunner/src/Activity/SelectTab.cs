@@ -104,9 +104,9 @@ namespace JRunner.Activity
                 this.windowClass = new ActivityParameter<String>(parameterBag, "windowClass", string.Empty);
                 this.componentXpath = new ActivityParameter<String>(parameterBag, "componentXpath", string.Empty);
                 // Timeout default of 10000; the unit is not stated by this code.
-                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
                 // An index of -1 means no tab was chosen, and CheckParameters does not reject it.
-                this.index = new ActivityParameter<int>(parameterBag, "index", -1);
+                this.index = new ActivityParameter<int>(parameterBag, "index", CommonParameterValues.DefaultIndex);
             }
 
             /// <summary>

@@ -53,10 +53,10 @@ namespace JRunner.Activity
 				// An empty xpath is rejected by CheckParameters.
 				componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", string.Empty);
 				// Defaults to 10000, and any int is accepted.
-				timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+				timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 				// The row index is -1 when not supplied. CheckParameters does not check it, so an
 				// unset or negative index still passes validation.
-				index = new ActivityParameter<int>(parameterBag, "index", -1);
+				index = new ActivityParameter<int>(parameterBag, "index", CommonParameterValues.DefaultIndex);
 			}
     			
 			/// <summary>

@@ -94,7 +94,7 @@ namespace JRunner.Activity
 					this.windowClass= new ActivityParameter<string>(parameterBag, "windowClass", String.Empty);
 					this.componentXpath = new ActivityParameter<string>(parameterBag, "componentXpath", String.Empty);
 					// Default timeout of 10000, in whatever unit the consumer of Timeout uses.
-					this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+					this.timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
 					// An empty treeXpath is allowed by CheckParameters.
 					this.treeXpath = new ActivityParameter<string>(parameterBag, "treeXpath", String.Empty);
 				}

@@ -95,7 +95,7 @@ namespace JRunner.Activity
                 this.windowTitle = new ActivityParameter<String>(parameterBag, "windowTitle", string.Empty);
                 this.windowClass = new ActivityParameter<String>(parameterBag, "windowClass", string.Empty);
                 this.componentXpath = new ActivityParameter<String>(parameterBag, "componentXpath", string.Empty);
-                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", 10000);
+                this.timeout = new ActivityParameter<int>(parameterBag, "timeout", CommonParameterValues.MaxWaitTime);
                 // Text defaults to empty, which is the value written if the caller never sets it.
                 this.text = new ActivityParameter<String>(parameterBag, "text", string.Empty);
             }

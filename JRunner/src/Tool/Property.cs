@@ -1,10 +1,10 @@
 namespace JRunner.Tool {
 	using System;
 	using System.ComponentModel;
-	#region Property #1 Definition...
+	#region Definition
 	[Serializable]
 	public class Property {
-		#region Property #3 Initialization...
+		#region Initialization
 		public Property() :
 			this(Property.DefaultKey, string.Empty, PropertyType.Object)
 		{
@@ -68,7 +68,7 @@ namespace JRunner.Tool {
 		}
 		#endregion
 
-		#region Property #4 Fields...
+		#region Fields
 		public const string DefaultKey = "Undefined";
 		private string key;
 		private object value;
@@ -76,7 +76,7 @@ namespace JRunner.Tool {
 		PropertyBag propertyBag;
 		#endregion
 		
-		#region Property #7 Properties...
+		#region Properties
 		public PropertyBag PropertyBag {
 			get { 
 				return propertyBag;
@@ -123,7 +123,7 @@ namespace JRunner.Tool {
 		
 		#endregion
 		
-		#region Property #8 Methods...
+		#region Methods
 		public Property Clone() {
 			// The new entry has no bag, and a reference-type value is shared, not copied.
 			return new Property(this.Key, this.Value, this.Type);
