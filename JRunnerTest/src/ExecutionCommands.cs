@@ -14,7 +14,7 @@ namespace JRunner.Test
       /// The arguments are only the main class name, so java uses its default classpath from
       /// the working directory.
       /// </summary>
-      internal static string ExecAwtArgs = string.Format("{0}", AwtAppClassName);
-      internal static string ExecSwingArgs = string.Format("{0}", SwingAppClassName);
+      internal static string ExecAwtArgs = AwtAppClassName;
+      internal static string ExecSwingArgs = SwingAppClassName;
    }
 }
